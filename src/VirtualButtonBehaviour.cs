@@ -1,0 +1,6 @@
+/// <summary>
+/// Concrete subclass making the abstract virtual button attachable to objects.
+/// </summary>
+public class VirtualButtonBehaviour : VirtualButtonAbstractBehaviour
+{
+}
