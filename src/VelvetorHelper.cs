@@ -18,6 +18,11 @@ public static class VelvetorHelper {
   private static OAuthBase oauthBase;
 
   /// <summary>
+  /// The base URL of the toy web API that every request goes to.
+  /// </summary>
+  public static string apiBaseUrl = "https://api.evrivia.com/v0_9";
+
+  /// <summary>
   /// Initialized the Velvetor helper.
   /// </summary>
   public static void Initialize() {
@@ -68,7 +73,7 @@ public static class VelvetorHelper {
   public static Request GetVelvetorData(string velvetorId) {
 
     //create url
-    string url = "https://api.evrivia.com/v0_9/velvetor/" + velvetorId + "?deviceid=" + deviceId;
+    string url = apiBaseUrl + "/velvetor/" + velvetorId + "?deviceid=" + deviceId;
 
     Request request = new Request ("GET", url);
     request.SetHeader ("Authorization", GenerateAuthorizationHeader(url, "GET"));
@@ -87,7 +92,7 @@ public static class VelvetorHelper {
   public static Request GetVelvetorAttributes(string velvetorId, List<string> attributeList) {
     
     //create url
-    StringBuilder url = new StringBuilder("https://api.evrivia.com/v0_9/velvetor/" + velvetorId + "/attributes?deviceid=" + deviceId);
+    StringBuilder url = new StringBuilder(apiBaseUrl + "/velvetor/" + velvetorId + "/attributes?deviceid=" + deviceId);
     
     foreach (string a in attributeList) {
       url.Append ("&attribute=" + a);
@@ -111,7 +116,7 @@ public static class VelvetorHelper {
   public static Request UpdateVelvetorData(string velvetorId, Dictionary<string, string> velvetorData) {
     
     //create url
-    string url = "https://api.evrivia.com/v0_9/velvetor/" + velvetorId + "/attributes?deviceid=" + deviceId;
+    string url = apiBaseUrl + "/velvetor/" + velvetorId + "/attributes?deviceid=" + deviceId;
     
     List<Dictionary<string, string>> jsonData = new List<Dictionary<string, string>>();
 
@@ -144,7 +149,7 @@ public static class VelvetorHelper {
   public static Request StartSessionVelvetor(string velvetorId) {
 
     //create url
-    string url = "https://api.evrivia.com/v0_9/velvetor/" + velvetorId + "/session?deviceid=" + deviceId;
+    string url = apiBaseUrl + "/velvetor/" + velvetorId + "/session?deviceid=" + deviceId;
 
     Request request = new Request ("POST", url);
     request.SetHeader ("Content-Type", "application/json");
