@@ -18,7 +18,7 @@ namespace MiniJSON
 				case JsonValueKind.Object: return e.EnumerateObject().ToDictionary(p => p.Name, p => Value(p.Value));
 				case JsonValueKind.Array: return e.EnumerateArray().Select(Value).ToList();
 				case JsonValueKind.String: return e.GetString();
-				case JsonValueKind.Number: return e.TryGetInt64(out long l) ? l : e.GetDouble();
+				case JsonValueKind.Number: return e.TryGetInt64(out long l) ? (object)l : e.GetDouble();
 				case JsonValueKind.True: return true;
 				case JsonValueKind.False: return false;
 				default: return null;

@@ -15,7 +15,7 @@ public abstract class Scene : IDisposable
 		Console.SetOut(log);
 	}
 
-	public void Dispose() => Console.SetOut(console);
+	public virtual void Dispose() => Console.SetOut(console);
 
 	protected static void Frames(int count, float deltaTime = 0.1f)
 	{

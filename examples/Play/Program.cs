@@ -3,7 +3,8 @@ using System.Collections.Concurrent;
 using System.Diagnostics;
 using UnityEngine;
 
-VelvetorHelper.apiBaseUrl = "http://127.0.0.1:9/v0_9";
+using var api = new ToyWebApi();
+VelvetorHelper.apiBaseUrl = api.BaseUrl;
 var mainLogic = new GameObject("MainLogic").AddComponent<MainLogic>();
 new GameObject("Debugger").AddComponent<Debugger>().main = mainLogic;
 

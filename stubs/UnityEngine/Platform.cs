@@ -1,6 +1,7 @@
 // Stand-in for Unity's platform services: preferences, device id, script attributes, the download cache and asset bundles.
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace UnityEngine
@@ -10,7 +11,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, string> values = new Dictionary<string, string>();
 
 		public static void SetString(string key, string value) => values[key] = value;
-		public static void Save() => File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.json"), JsonSerializer.Serialize(values));
+		public static void Save() => File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.json"), JsonSerializer.Serialize(values, new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
 	}
 
 	public static class SystemInfo
