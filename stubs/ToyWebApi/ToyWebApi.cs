@@ -40,17 +40,17 @@ public class ToyWebApi : IDisposable
 			{
 				return;
 			}
-			(int status, JsonNode body) = (500, null);
+			(int status, JsonNode body) answer;
 			try
 			{
-				(status, body) = Answer(context.Request);
+				answer = Answer(context.Request);
 			}
 			catch (Exception e)
 			{
-				(status, body) = Error(400, "BAD_REQUEST", e.Message);
+				answer = Error(400, "BAD_REQUEST", e.Message);
 			}
-			byte[] bytes = Encoding.UTF8.GetBytes(body.ToJsonString());
-			context.Response.StatusCode = status;
+			byte[] bytes = Encoding.UTF8.GetBytes(answer.body.ToJsonString());
+			context.Response.StatusCode = answer.status;
 			context.Response.ContentType = "application/json";
 			context.Response.OutputStream.Write(bytes);
 			context.Response.Close();

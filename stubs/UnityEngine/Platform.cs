@@ -43,10 +43,11 @@ namespace UnityEngine
 		static readonly HttpClient client = new HttpClient();
 		volatile bool done;
 		string text;
+		AssetBundle bundle;
 
 		public string error { get; private set; }
 		public bool isDone => done;
-		public AssetBundle assetBundle => new AssetBundle(text);
+		public AssetBundle assetBundle => bundle ??= new AssetBundle(text);
 
 		// A bundle cached for this URL is used again only for the same version.
 		public static WWW LoadFromCacheOrDownload(string url, int version)
