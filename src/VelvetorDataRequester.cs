@@ -72,11 +72,11 @@ public class VelvetorDataRequester : MonoBehaviour
 	}
 
 	private void UpdateIdle(){
-		// Polling starts only once a code other than the empty string is set; a timeout or
+		// Polling starts only once a code other than null or the empty string is set; a timeout or
 		// connection error resets the code to empty so the requester waits for a new one.
-		if (velvetorCode != string.Empty){
+		if (!string.IsNullOrEmpty(velvetorCode)){
 			currentState = RequesterState.CHECKINGSESSION;
-			InfoListener("CHECKINGDATA");
+			InfoListener("CHECKINGSESSION");
 			sesionTimeout = 0;
 			velvetorRequest = VelvetorHelper.StartSessionVelvetor(velvetorCode);
 		}

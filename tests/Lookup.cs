@@ -29,7 +29,7 @@ public class Lookup : Scene
 		GUILayout.typed = "HTTPS://scan.codes.example/" + Code;
 		GUILayout.pressed = "Get";
 		FramesUntil(() => log.ToString().Contains("DATARECEIVED"));
-		Assert.Contains("CHECKINGDATA\nCHECKINGDATA\nDATARECEIVED:Bjorn|" + Code + "|1001\n", log.ToString());
+		Assert.Contains("CHECKINGSESSION\nCHECKINGDATA\nDATARECEIVED:Bjorn|" + Code + "|1001\n", log.ToString());
 		var prefs = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.json")));
 		Assert.Equal(new[] { Code, "Bjorn", "12", "3", "250", "1001" }, JsonSerializer.Deserialize<string[]>(prefs[Code]));
 	}
@@ -37,6 +37,14 @@ public class Lookup : Scene
 	[Fact]
 	public void RequesterReportsEachFailure()
 	{
+		// A requester whose frames run before its code is set waits for the code.
+		var waiting = new GameObject("Requester").AddComponent<VelvetorDataRequester>();
+		waiting.SetListener(main.gameObject);
+		Frames(2);
+		waiting.SetVelvetorCode(Code);
+		FramesUntil(() => log.ToString().Contains("DATARECEIVED"));
+		Assert.DoesNotContain("Error", log.ToString());
+
 		main.NFC_textReceived("UNKNOWN");
 		FramesUntil(() => log.ToString().Contains("Error 1"));
 		Assert.Contains("VELVETOR_NOT_FOUND\n", log.ToString());
