@@ -24,7 +24,7 @@ public class GemaCatch : MonoBehaviour
 	
 	void Update ()
 	{
-		t += Time.deltaTime * (Time.timeScale / transitionDuration);
+		t += Time.deltaTime / transitionDuration;
 		// Moves toward the top-left screen corner, zDistance beyond the near clip plane.
 		transform.position = Vector3.Lerp(transform.position,cam.ScreenToWorldPoint( new Vector3(0, cam.pixelHeight, cam.nearClipPlane + zDistance)),t);
 		

@@ -31,7 +31,7 @@ public class ZoomToPlayer : MonoBehaviour {
 	void Update(){
 		// Adding deltaTime/transitionDuration makes t reach 1 after about transitionDuration
 		// seconds; with 2.5 that is 0.4 per second.
-		t += Time.deltaTime * (Time.timeScale / transitionDuration);
+		t += Time.deltaTime / transitionDuration;
 		// Because the start point is the current position on each frame, the approach slows down
 		// as it nears the goal.
 		transform.position = Vector3.Lerp(transform.position, targetPos, t);
@@ -58,9 +58,8 @@ public class ZoomToPlayer : MonoBehaviour {
 		Vector3 relA = transform.rotation.eulerAngles;
 		Vector3 relB = lookAtRotation.eulerAngles;
 
-		// Euler angles can wrap around, so two nearly equal rotations may still differ here by
-		// close to 360.
-		float dist = Vector3.Distance(relA,relB);
+		// Euler angles wrap around, so each pair is compared by its shortest difference.
+		float dist = new Vector3(Mathf.DeltaAngle(relA.x, relB.x), Mathf.DeltaAngle(relA.y, relB.y), Mathf.DeltaAngle(relA.z, relB.z)).magnitude;
 		if (dist <= 0.01f)
 		{
 			lookatDone = true;

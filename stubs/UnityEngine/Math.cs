@@ -100,6 +100,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static int RoundToInt(float f) => (int)Math.Round(f);
+		public static float DeltaAngle(float current, float target) => ((target - current) % 360 + 540) % 360 - 180;
 	}
 
 	public static class Random
