@@ -11,8 +11,8 @@ using MiniJSON;
 
 public static class VelvetorHelper { 
 
-  private static string customerKey;
-  private static string customerSecret;
+  private static string consumerKey;
+  private static string consumerSecret;
 
   private static string deviceId;
   private static OAuthBase oauthBase;
@@ -32,8 +32,8 @@ public static class VelvetorHelper {
     deviceId = SystemInfo.deviceUniqueIdentifier;
     oauthBase = new OAuthBase();
 
-    customerKey = "YOUR_CONSUMER_KEY";
-    customerSecret = "YOUR_CONSUMER_SECRET";
+    consumerKey = "YOUR_CONSUMER_KEY";
+    consumerSecret = "YOUR_CONSUMER_SECRET";
    }
 
   /// <summary>
@@ -52,10 +52,10 @@ public static class VelvetorHelper {
     string timeStamp = oauthBase.GenerateTimeStamp();
     // Only the consumer key and secret sign the request (no token). The query string is part of
     // what gets signed, so the exact URL signed must be the one sent.
-    string signature = oauthBase.GenerateSignature(new Uri(urlString), customerKey, customerSecret, null, null, method, timeStamp, nonce, out normalizedUrl, out normalizedRequestParameters);
+    string signature = oauthBase.GenerateSignature(new Uri(urlString), consumerKey, consumerSecret, null, null, method, timeStamp, nonce, out normalizedUrl, out normalizedRequestParameters);
 
     string authorization = "OAuth " +
-      "oauth_consumer_key=\"" + customerKey + "\"," +
+      "oauth_consumer_key=\"" + consumerKey + "\"," +
       "oauth_version=\"1.0\"," +
       "oauth_signature_method=\"HMAC-SHA1\"," +
       "oauth_timestamp=\"" + timeStamp + "\"," +
