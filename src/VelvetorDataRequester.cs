@@ -28,7 +28,7 @@ public class VelvetorDataRequester : MonoBehaviour
 	
 	HTTP.Request velvetorRequest;
 	float maxTimeoutSeconds = 10f;
-	float sesionTimeout;
+	float requestTime;
 
 	GameObject listener;
 
@@ -77,7 +77,7 @@ public class VelvetorDataRequester : MonoBehaviour
 		if (!string.IsNullOrEmpty(velvetorCode)){
 			currentState = RequesterState.CHECKINGSESSION;
 			InfoListener("CHECKINGSESSION");
-			sesionTimeout = 0;
+			requestTime = 0;
 			velvetorRequest = VelvetorHelper.StartSessionVelvetor(velvetorCode);
 		}
 		
@@ -85,12 +85,12 @@ public class VelvetorDataRequester : MonoBehaviour
 	private void UpdateSession(){
 		// The same timer covers both requests; it counts real frame time and is reset to zero
 		// whenever a request succeeds.
-		sesionTimeout += Time.deltaTime;
+		requestTime += Time.deltaTime;
 		try{
 			if (velvetorRequest.isDone){
 				
 				if (velvetorRequest.response.status == 200){
-					sesionTimeout = 0;
+					requestTime = 0;
 
 					currentState = RequesterState.CHECKINGDATA;
 					InfoListener("CHECKINGDATA");
@@ -109,7 +109,7 @@ public class VelvetorDataRequester : MonoBehaviour
 			else{
 				// A timeout goes back to IDLE rather than CHECKED, so a newly set code can start a
 				// fresh check.
-				if (sesionTimeout > maxTimeoutSeconds){
+				if (requestTime > maxTimeoutSeconds){
 					velvetorCode = string.Empty;
 					ErrorListener("TIMEOUT!");
 					Debug.Log("Error 2: Timeout");
@@ -127,12 +127,12 @@ public class VelvetorDataRequester : MonoBehaviour
 	}
 
 	private void UpdateData(){
-		sesionTimeout += Time.deltaTime;
+		requestTime += Time.deltaTime;
 
 		try{
 			if (velvetorRequest.isDone){
 				if (velvetorRequest.response.status == 200){		
-					sesionTimeout = 0;
+					requestTime = 0;
 					VelvetorData velvetorData = VelvetorHelper.ProcessVelvetorData(velvetorRequest.response.Text);
 					SaveVelvetorData(velvetorData);
 					// The message has the form "DATARECEIVED:name|code|id", split by '|'.
@@ -147,7 +147,7 @@ public class VelvetorDataRequester : MonoBehaviour
 				}
 			}
 			else{
-				if (sesionTimeout > maxTimeoutSeconds){
+				if (requestTime > maxTimeoutSeconds){
 					velvetorCode = string.Empty;
 					ErrorListener("TIMEOUT");
 					Debug.Log("Error 5: Timeout");
