@@ -55,11 +55,11 @@ public class ZoomToPlayer : MonoBehaviour {
 		Quaternion lookAtRotation = Quaternion.LookRotation(relPlayerPosition, Vector3.up);
 		transform.rotation = Quaternion.Lerp(transform.rotation, lookAtRotation, lookatSpeed * Time.deltaTime);
 
-		Vector3 relA = transform.rotation.eulerAngles;
-		Vector3 relB = lookAtRotation.eulerAngles;
+		Vector3 currentAngles = transform.rotation.eulerAngles;
+		Vector3 targetAngles = lookAtRotation.eulerAngles;
 
 		// Euler angles wrap around, so each pair is compared by its shortest difference.
-		float dist = new Vector3(Mathf.DeltaAngle(relA.x, relB.x), Mathf.DeltaAngle(relA.y, relB.y), Mathf.DeltaAngle(relA.z, relB.z)).magnitude;
+		float dist = new Vector3(Mathf.DeltaAngle(currentAngles.x, targetAngles.x), Mathf.DeltaAngle(currentAngles.y, targetAngles.y), Mathf.DeltaAngle(currentAngles.z, targetAngles.z)).magnitude;
 		if (dist <= 0.01f)
 		{
 			lookatDone = true;
