@@ -1,7 +1,3 @@
-using System.Reflection.Emit;
-
-
-
 namespace AnimationOrTween
 {
 	/// <summary>
