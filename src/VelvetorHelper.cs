@@ -223,8 +223,6 @@ public static class VelvetorHelper {
     var obj = (Dictionary<string, object>)MiniJSON.Json.Deserialize (data);
 
     // The code must be a JSON string; a numeric code fails the cast.
-    KeyValuePair<string, string> error = new KeyValuePair<string, string> ((string)obj["code"], (string)obj["message"]);
-
-    return error;
+    return new KeyValuePair<string, string> ((string)obj["code"], (string)obj["message"]);
   }
 }
